@@ -30,7 +30,7 @@ public class TitleInput : MonoBehaviour {
 
         // While a fade is running, repeated clicks or key presses cannot start a second fade or a
         // second scene load.
-        if (fading)
+        if (fading || timer < lockInputDuration)
             return;
 
         fading = true;

@@ -167,6 +167,9 @@ namespace UnityEngine {
       }
     }
 
+    public int childCount { get { return children.Count; } }
+    public Transform GetChild(int index) { return children[index]; }
+
     public void SetParent(Transform parent, bool worldPositionStays) {
       var world = position;
       if (this.parent) this.parent.children.Remove(this);
