@@ -81,12 +81,6 @@ namespace UnityEngine {
       return c;
     }
 
-    public T GetComponent<T>() where T : Component {
-      foreach (var c in components)
-        if (c is T t) return t;
-      return null;
-    }
-
     // Awake once for each script of this object and of its active children.
     internal void Wake() {
       foreach (var c in components.ToArray())
