@@ -58,10 +58,10 @@ public class LineWave : MonoBehaviour {
     colors.Insert(0, GetColor.getColorFromHSV(1 - interval, saturation));
 
     // Only the oldest point is tested. Viewport x outside 0..1 means it has left the screen, so
-    // points are trimmed from the end until the oldest is visible again.
+    // points are trimmed from the end until the oldest is visible again or only the newest is left.
     Vector2 check = Camera.main.WorldToViewportPoint(transform.position + pts[pts.Count - 1]);
     bool wasRemoved = false;
-    while (check.x > 1 || check.x < 0) {
+    while (pts.Count > 1 && (check.x > 1 || check.x < 0)) {
       pts.RemoveAt(pts.Count - 1);
       colors.RemoveAt(colors.Count - 1);
       intervals.RemoveAt(intervals.Count - 1);

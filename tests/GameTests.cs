@@ -63,6 +63,17 @@ public class GameTests {
   }
 
   [Fact]
+  public void AWaveJustPastTheScreensEdgeKeepsItsNewestPoint() {
+    Play.Load("Game");
+    Play.Find<LinePlacement>().enabled = false;
+    var wave = Play.Find<QueueWave>();
+    wave.transform.position = Camera.main.ViewportToWorldPoint(new Vector3(-0.001f, 0.7f, 0));
+    Play.Run(1);
+    Assert.InRange(wave.pts.Count, 2, 99);
+    Assert.Equal(wave.pts.Count * 2, wave.filter.mesh.vertices.Length);
+  }
+
+  [Fact]
   public void BackgroundShowsTheGoalOnTopAndThePaceBelowAtTheScoresSaturation() {
     Play.Load("Game");
     Play.Run(2.2f);
