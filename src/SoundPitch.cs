@@ -29,9 +29,9 @@ public class SoundPitch : MonoBehaviour
 
         if (accumulatedTime > checkTime)
         {
-            // Reduces to currentInterval - playerGoal < buffer. With goal .5 and interval .55, .05
+            // Reduces to |currentInterval - playerGoal| < buffer. With goal .5 and interval .55, .05
             // < .1, so pitch stays 1.
-            if (1 - (queue.playerGoal) - (1 - inputController.currentInterval) < buffer)
+            if (Mathf.Abs(1 - (queue.playerGoal) - (1 - inputController.currentInterval)) < buffer)
             {
                 audio.pitch = 1;
             }

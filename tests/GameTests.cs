@@ -150,6 +150,7 @@ public class GameTests {
   [InlineData(0.5f, 0.55f, 1)]
   [InlineData(0.5f, 0.9f, 0.4f)]
   [InlineData(0.2f, 0.9f, 1.7f)]
+  [InlineData(0.3f, 0.05f, 0.75f)]
   public void PitchFollowsHowFarThePaceIsFromTheGoal(float goal, float interval, float pitch) {
     Play.Hold(goal, interval);
     Play.Find<AudioSource>().pitch = 0;

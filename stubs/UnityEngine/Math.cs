@@ -69,6 +69,7 @@ namespace UnityEngine {
     public const float PI = MathF.PI;
 
     public static float Sin(float f) { return MathF.Sin(f); }
+    public static float Abs(float f) { return MathF.Abs(f); }
     public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
     public static int Clamp(int value, int min, int max) { return value < min ? min : value > max ? max : value; }
     public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp(t, 0, 1); }
