@@ -12,6 +12,7 @@ public class Tapping : MonoBehaviour {
     float _targetInterval = 1f;
     float[] tapTimes = new float[2];
     bool firstTap = true;
+    bool firstInterval = true;
     float timer = 0f;
 
     /// <summary>
@@ -70,7 +71,11 @@ public class Tapping : MonoBehaviour {
             _targetInterval = tapTimes[0] - tapTimes[1];
             // On the first measured interval, currentInterval snaps to the target instead of
             // easing up from zero.
-            if (currentInterval == 0f) currentInterval = targetInterval;
+            if (firstInterval)
+            {
+                currentInterval = targetInterval;
+                firstInterval = false;
+            }
         }
     }
 
