@@ -70,7 +70,7 @@ public class Tapping : MonoBehaviour {
             tapTimes[0] = tapTime;
             _targetInterval = tapTimes[0] - tapTimes[1];
             // On the first measured interval, currentInterval snaps to the target instead of
-            // easing up from zero.
+            // easing toward it.
             if (firstInterval)
             {
                 currentInterval = targetInterval;
