@@ -46,10 +46,10 @@ public class BackgroundLineRenderer : MonoBehaviour
         g = new Gradient();
         // Hue is one minus the player's interval, clamped to 0..1, so an interval of 0.25 gives
         // hue 0.75 and any interval above 1 gives hue 0.
-        bottom = GetColor.getColorFromHSV(Mathf.Clamp((1.0f - inputController.currentInterval) * 1, 0.0f, 1.0f), saturation);
+        bottom = GetColor.getColorFromHSV(Mathf.Clamp((1.0f - inputController.currentInterval) * GetColor.multiplier, GetColor.minClamp, GetColor.maxClamp), saturation);
         // The target pace uses the same mapping, so equal pace and goal give top and bottom the
         // same colour.
-        top = GetColor.getColorFromHSV(Mathf.Clamp((1.0f - queue.playerGoal) * 1, 0.0f, 1.0f), saturation);
+        top = GetColor.getColorFromHSV(Mathf.Clamp((1.0f - queue.playerGoal) * GetColor.multiplier, GetColor.minClamp, GetColor.maxClamp), saturation);
         g.SetKeys(new GradientColorKey[] {
         new GradientColorKey(top, 0.0f),
         new GradientColorKey(top, 1f),

@@ -18,7 +18,7 @@ public class Scoreboard : MonoBehaviour {
         playedTime += Time.deltaTime;
 
         // Shorter tap intervals give higher input. Intervals stay within 0..1, so input does too.
-        playerInput = (1 - inputController.currentInterval) * 1.0f;
+        playerInput = (1 - inputController.currentInterval) * GetColor.multiplier;
 
         // Once every checkTime seconds, the score rises or falls by one step.
         if (accumulatedTime > checkTime)
