@@ -9,7 +9,7 @@ public class Tapping : MonoBehaviour {
 
     public float currentInterval = 0f;
 
-    float _targetInterval = 1f;
+    float _targetInterval = maxInterval;
     float[] tapTimes = new float[2];
     bool firstTap = true;
     bool firstInterval = true;
@@ -49,7 +49,7 @@ public class Tapping : MonoBehaviour {
         // After more than a second without a tap, the target returns to the slowest interval, 1.
         if (timer > 1f)
         {
-            _targetInterval = 1f;
+            _targetInterval = maxInterval;
             tapTimes[0] = 1f;
         }
     }
