@@ -31,7 +31,7 @@ public class Game : MonoBehaviour {
 
     backFade.gameObject.SetActive(true);
     // The score only appears after the fade-in finishes, through the callback.
-    backFade.In(1, () => DisplayScore((int)finalScore));
+    backFade.In(1, () => DisplayScore(finalScore));
   }
 
   void DisplayScore(float finalScore) {

@@ -51,8 +51,7 @@ public class Scoreboard : MonoBehaviour {
                 gameOver = true;
                 foreach(float x in saturationList)
                 {
-                    var num = (float)x;
-                    finalScore += num;
+                    finalScore += x;
                 }
                 Debug.Log("finalScore before averaging: " + finalScore);
                 Debug.Log("SaturationList Count: " + saturationList.Count);
