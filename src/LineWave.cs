@@ -42,13 +42,13 @@ public class LineWave : MonoBehaviour {
     float y = Mathf.Sin(angle) * amplitude;  // y
 
     // Horizontal scroll of 5 world units per second.
-    float val = 5;
+    float scrollSpeed = 5;
     if (reverse) // Left/right as opposed to right/left
-      val *= -1;
+      scrollSpeed *= -1;
 
     //  move all of the points left or right at a predefined speed, to simulate the line marching down the screen
     for (int i = 0; i < pts.Count; i++) {
-      pts[i] = pts[i] + new Vector3(val * Time.deltaTime, 0, 0); // x
+      pts[i] = pts[i] + new Vector3(scrollSpeed * Time.deltaTime, 0, 0); // x
     }
 
     Vector3 pt = new Vector3(0, y, 0);
